@@ -2,7 +2,6 @@ using System;
 using Microsoft.VisualBasic.CompilerServices;
 using System.Linq;
 using Microsoft.VisualBasic;
-using Microsoft.VisualBasic.FileIO;
 using System.IO;
 
 namespace Magical_Replacer
