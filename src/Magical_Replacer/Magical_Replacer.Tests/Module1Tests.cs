@@ -57,10 +57,10 @@ namespace Magical_Replacer.Tests
 		}
 
 		[Fact]
-		public void WrongChoiceAndMissingFileShowAnErrorAndAskAgain()
+		public void WrongChoiceMissingFileAndWrongNumberShowAnErrorAndAskAgain()
 		{
 			File.WriteAllLines(path, new[] { "#", "#" });
-			Assert.Equal(2, Run("numbers", "n", path + ".missing", path, "#", "1"));
+			Assert.Equal(3, Run("numbers", "n", path + ".missing", path, "#", "one", "1"));
 			Assert.Equal(new[] { "1", "2" }, Output());
 		}
 	}

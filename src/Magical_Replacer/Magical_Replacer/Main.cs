@@ -23,12 +23,12 @@ namespace Magical_Replacer
 				Console.WriteLine(" ");
 				Console.WriteLine("What function do you want (num/str)?");
 				choice = Console.ReadLine();
-				if (Operators.CompareString(choice, "num".ToLower(), false) == 0 | Operators.CompareString(choice, "n".ToLower(), false) == 0)
+				if (Operators.CompareString(choice.ToLower(), "num", false) == 0 | Operators.CompareString(choice.ToLower(), "n", false) == 0)
 				{
 					choice = "num";
 					break;
 				}
-				else if (Operators.CompareString(choice, "str".ToLower(), false) == 0 | Operators.CompareString(choice, "s".ToLower(), false) == 0)
+				else if (Operators.CompareString(choice.ToLower(), "str", false) == 0 | Operators.CompareString(choice.ToLower(), "s", false) == 0)
 				{
 					choice = "str";
 					break;
@@ -56,7 +56,7 @@ namespace Magical_Replacer
 			}
 
 			string filepath;
-			filepath = path.Insert(checked(Strings.Len(path) - 4), "_mltool");
+			filepath = path.Insert(checked(Strings.Len(path) - Strings.Len(Path.GetExtension(path))), "_mltool");
 			FileStream fs = File.Create(filepath);
 			fs.Close();
 			StreamWriter sw = new StreamWriter(filepath);
@@ -64,8 +64,21 @@ namespace Magical_Replacer
 			string strg = Console.ReadLine();
 			if (Operators.CompareString(choice, "num", false) == 0)
 			{
-				Console.WriteLine("\r\nWhat number do you want to start from?");
-				int start = Conversions.ToInteger(Console.ReadLine());
+				int start = default;
+				var isNumber = false;
+				while (isNumber == false)
+				{
+					try
+					{
+						Console.WriteLine("\r\nWhat number do you want to start from?");
+						start = Conversions.ToInteger(Console.ReadLine());
+						isNumber = true;
+					}
+					catch (Exception)
+					{
+						Interaction.MsgBox("That was not a valid number.", MsgBoxStyle.Critical);
+					}
+				}
 				while (sr.EndOfStream == false)
 				{
 					string line = sr.ReadLine();
@@ -98,14 +111,16 @@ namespace Magical_Replacer
 					string lastLine = currentLine;
 					string newLine = "";
 					var loop = true;
+					int from = 0;
 					while (loop)
                     {
 						if (i > checked(Enumerable.Count(splist) - 1)) i = 0;
-						newLine = Strings.Replace(lastLine, strg, splist[i], 1, 1, CompareMethod.Binary);
+						newLine = lastLine.Substring(0, from) + Strings.Replace(lastLine, strg, splist[i], checked(from + 1), 1, CompareMethod.Binary);
 						if (Operators.CompareString(lastLine, newLine, false) == 0)
 							loop = false;
 						else
 						{
+							from = checked(lastLine.IndexOf(strg, from, StringComparison.Ordinal) + Strings.Len(splist[i]));
 							i = checked(i + 1);
 						}
 						lastLine = newLine;
