@@ -37,15 +37,15 @@ namespace Magical_Replacer
 			}
 
 			StreamReader sr = default;
-			var loopTimes = false;
-			while (loopTimes == false)
+			var isOpen = false;
+			while (isOpen == false)
 			{
 				try
 				{
 					Console.WriteLine("Where and what is the file?");
 					path = Console.ReadLine();
 					sr = new StreamReader(path);
-					loopTimes = true;
+					isOpen = true;
 
 				}
 				catch (Exception err)
