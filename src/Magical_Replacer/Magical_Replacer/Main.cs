@@ -48,7 +48,7 @@ namespace Magical_Replacer
 					isOpen = true;
 
 				}
-				catch (Exception err)
+				catch (Exception)
 				{
 					Interaction.MsgBox("The original file cannot be found, or it is not a .txt file. Make sure the file extension is at the end of the path.", MsgBoxStyle.Critical);
 					Console.Clear();
