@@ -113,7 +113,7 @@ namespace Magical_Replacer
 					var loop = true;
 					int from = 0;
 					while (loop)
-                    {
+					{
 						if (i > checked(Enumerable.Count(splist) - 1)) i = 0;
 						newLine = lastLine.Substring(0, from) + Strings.Replace(lastLine, strg, splist[i], checked(from + 1), 1, CompareMethod.Binary);
 						if (Operators.CompareString(lastLine, newLine, false) == 0)
