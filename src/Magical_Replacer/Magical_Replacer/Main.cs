@@ -23,12 +23,12 @@ namespace Magical_Replacer
 				Console.WriteLine(" ");
 				Console.WriteLine("What function do you want (num/str)?");
 				choice = Console.ReadLine();
-				if (Operators.CompareString(choice.ToLower(), "num", false) == 0 | Operators.CompareString(choice.ToLower(), "n", false) == 0)
+				if (Operators.CompareString(choice, "num", true) == 0 | Operators.CompareString(choice, "n", true) == 0)
 				{
 					choice = "num";
 					break;
 				}
-				else if (Operators.CompareString(choice.ToLower(), "str", false) == 0 | Operators.CompareString(choice.ToLower(), "s", false) == 0)
+				else if (Operators.CompareString(choice, "str", true) == 0 | Operators.CompareString(choice, "s", true) == 0)
 				{
 					choice = "str";
 					break;
